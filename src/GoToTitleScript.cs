@@ -21,8 +21,6 @@ public class GoToTitleScript : MonoBehaviour
     //ゲーム終了時にタイトルに戻る処理
     public void GameEnd()
     {
-        // This plays on every click, so the first click plays the sound twice.
-        audioSource.PlayOneShot(sound1);
         if(!pushed){
             audioSource.PlayOneShot(sound1);
             pushed = true;
