@@ -16,11 +16,8 @@ while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
     string command = line.Trim();
     if (command != "esc" && !Scenes.Click(command)) Console.WriteLine("(nothing to click there: " + command + ")");
     // The clips that the click played, before a scene change takes their sources away.
-    foreach (AudioSource source in Engine.Objects.Select(o => o.GetComponent<AudioSource>()).Where(s => s != null))
-    {
-        if (source.played.Count > 0) Console.WriteLine("sound: " + string.Join(", ", source.played.Select(c => c.name)));
-        source.played.Clear();
-    }
+    List<string> played = Scenes.Played();
+    if (played.Count > 0) Console.WriteLine("sound: " + string.Join(", ", played));
     Run(command == "esc");
 }
 if (Engine.QuitRequested) Console.WriteLine("Application.Quit");
@@ -41,14 +38,15 @@ static void Draw()
 {
     Console.WriteLine("== " + Engine.SceneName + " ==");
     Dictionary<(int h, int w), BoxScript> cells = Scenes.Cells();
-    if (cells.Count > 0)
+    List<(int h, int w)> shown = Scenes.Shown();
+    if (shown.Count > 0)
     {
-        int top = cells.Keys.Max(c => c.h), bottom = cells.Keys.Min(c => c.h);
-        int left = cells.Keys.Min(c => c.w), right = cells.Keys.Max(c => c.w);
+        int top = shown.Max(c => c.h), bottom = shown.Min(c => c.h);
+        int left = shown.Min(c => c.w), right = shown.Max(c => c.w);
         Console.WriteLine("h\\w" + string.Concat(Enumerable.Range(left, right - left + 1).Select(w => w.ToString().PadLeft(3))));
         for (int h = top; h >= bottom; h--)
             Console.WriteLine(h.ToString().PadLeft(3) + string.Concat(Enumerable.Range(left, right - left + 1)
-                .Select(w => "  " + (cells.TryGetValue((h, w), out BoxScript cell) ? Disc(cell) : ' '))));
+                .Select(w => "  " + Scenes.Disc(cells[(h, w)]))));
         Console.WriteLine("(B black, W white, . empty, blank hidden)");
     }
     foreach (GameObject go in Engine.Objects.Where(o => o.activeInHierarchy))
@@ -58,13 +56,4 @@ static void Draw()
         if (go.GetComponent<CameraMove>() != null) Console.WriteLine("camera height: " + go.transform.position.y.ToString("0.##"));
     }
     Console.WriteLine("buttons: " + string.Join(" ", Scenes.Buttons.Where(b => b.Value.button.activeInHierarchy).Select(b => b.Key)));
-}
-
-// The disc's colour as its Renderer has it, or '.' where the piece is hidden.
-static char Disc(BoxScript cell)
-{
-    GameObject piece = cell.transform.GetChild(0).gameObject;
-    if (!piece.activeSelf) return '.';
-    Color color = piece.GetComponent<Renderer>().material.color;
-    return color == Color.black ? 'B' : color == Color.white ? 'W' : '?';
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,7 +20,7 @@ public static class Scenes
         Engine.Scenes["Game"] = BuildGame;
     }
 
-    /// <summary>The shown cells by (h, w), read from where each cell object stands.</summary>
+    /// <summary>The cells of the scene by (h, w), read from where each cell object stands.</summary>
     public static Dictionary<(int h, int w), BoxScript> Cells()
     {
         Dictionary<(int, int), BoxScript> cells = new Dictionary<(int, int), BoxScript>();
@@ -27,10 +28,35 @@ public static class Scenes
         {
             BoxScript cell = go.GetComponent<BoxScript>();
             Vector3 at = go.transform.position;
-            if (cell != null && go.activeInHierarchy)
-                cells[((int)MathF.Round(at.z + 9), (int)MathF.Round(at.x + 10.5f))] = cell;
+            if (cell != null) cells[((int)MathF.Round(at.z + 9), (int)MathF.Round(at.x + 10.5f))] = cell;
         }
         return cells;
+    }
+
+    /// <summary>Where the shown cells stand.</summary>
+    public static List<(int h, int w)> Shown() =>
+        Cells().Where(c => c.Value.gameObject.activeInHierarchy).Select(c => c.Key).ToList();
+
+    /// <summary>The names of the clips played since the last call, from every sound source of the scene.</summary>
+    public static List<string> Played()
+    {
+        List<string> names = new List<string>();
+        foreach (AudioSource source in Engine.Objects.Select(o => o.GetComponent<AudioSource>()).Where(s => s != null))
+        {
+            names.AddRange(source.played.Select(c => c.name));
+            source.played.Clear();
+        }
+        return names;
+    }
+
+    /// <summary>What the camera sees of a cell: ' ' hidden, '.' empty, else 'B' or 'W' by its Renderer's colour.</summary>
+    public static char Disc(BoxScript cell)
+    {
+        GameObject piece = cell.transform.GetChild(0).gameObject;
+        if (!cell.gameObject.activeInHierarchy) return ' ';
+        if (!piece.activeSelf) return '.';
+        Color color = piece.GetComponent<Renderer>().material.color;
+        return color == Color.black ? 'B' : color == Color.white ? 'W' : '?';
     }
 
     /// <summary>Clicks a shown button by its command, or a shown cell typed as "h,w"; false if none is there.</summary>
@@ -43,7 +69,7 @@ public static class Scenes
             button.click();
         }
         else if (hw.Length == 2 && int.TryParse(hw[0], out int h) && int.TryParse(hw[1], out int w)
-                 && Cells().TryGetValue((h, w), out BoxScript cell))
+                 && Cells().TryGetValue((h, w), out BoxScript cell) && cell.gameObject.activeInHierarchy)
         {
             cell.SetPiece();
         }
@@ -104,7 +130,7 @@ public static class Scenes
         manager.end_canvas = new GameObject("End UI");
         manager.end_massage_text = Label("End message", manager.end_canvas);
         GameObject titleButton = new GameObject("Title button");
-        titleButton.transform.position = new Vector3(0, 7, 0);
+        titleButton.transform.position = new Vector3(0, 6, 0);
         GoToTitleScript goToTitle = titleButton.AddComponent<GoToTitleScript>();
         goToTitle.sound1 = new AudioClip { name = "title" };
         goToTitle.audioSource = titleButton.AddComponent<AudioSource>();
