@@ -3,6 +3,7 @@
 // active state, the Start/Update/Invoke frame, scene loading, held keys, quit and played sounds.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -100,7 +101,7 @@ namespace UnityEngine
             return default;
         }
 
-        internal IEnumerable<MonoBehaviour> Scripts() => components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c);
+        internal IEnumerable<MonoBehaviour> Scripts() => components.OfType<MonoBehaviour>();
 
         T Attach<T>(T component) where T : Component
         {
