@@ -65,7 +65,7 @@ public class MangerScript : MonoBehaviour
             for(int w = 0; w <= 20; w++)
             {
                 //prefabを生成
-                GameObject prefab_new = GameObject.Instantiate(box_prefab) as GameObject;
+                GameObject prefab_new = GameObject.Instantiate(box_prefab);
                 box_list[h].Add(prefab_new);
                 //プレハブからboxScriptを参照する
                 boxScript[h,w] = box_list[h][w].GetComponent<BoxScript>();

@@ -71,7 +71,7 @@ namespace UnityEngine
         public string name { get; set; }
 
         /// <summary>Copies a GameObject with its children and components into the scene.</summary>
-        public static Object Instantiate(Object original) => ((GameObject)original).Copy(null);
+        public static GameObject Instantiate(GameObject original) => original.Copy(null);
     }
 
     public class GameObject : Object
